@@ -219,10 +219,10 @@ public class PurchasingScript : MonoBehaviour, IStoreListener {
             PlayerPrefs.SetInt("isAdsoff", 1);
             PlayerPrefs.SetInt("levelUnclock", 14);
             
-            PlayerPrefs.GetInt("Vehicle2");
-            PlayerPrefs.GetInt("Vehicle3");
-            PlayerPrefs.GetInt("Vehicle4");
-            PlayerPrefs.GetInt("Vehicle5");
+            PlayerPrefs.SetInt("Vehicle2", 1);
+            PlayerPrefs.SetInt("Vehicle3", 2);
+            PlayerPrefs.SetInt("Vehicle4", 3);
+            PlayerPrefs.SetInt("Vehicle5", 4);
             Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
         }
         // Or ... a subscription product has been purchased by this user.

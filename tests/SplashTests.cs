@@ -1,0 +1,12 @@
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class SplashTests : Play {
+
+	[Fact]
+	public void SplashLoadsTheMainMenuAfterTwoSeconds () {
+		Run ("Splash", "wait=1");
+		Assert.Equal ("Splash", SceneManager.GetActiveScene ().name);
+		Assert.Contains ("[MainMenu]", Run ("Splash", "wait=3"));
+	}
+}
