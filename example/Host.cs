@@ -43,17 +43,17 @@ public static class Host {
 		}
 		words = new Dictionary<string, Action> ();
 		showMore = null;
+		Console.WriteLine ("> " + args [0]);
 		SceneManager.LoadScene (args [0]);
 		scenes [args [0]] ();
 		Engine.Step (FrameSeconds);
-		Show (args [0]);
-		foreach (var word in args.Skip (1)) {
+		Show ();
+		foreach (var word in args.Skip (1).Where (w => w.StartsWith ("wait=") || !w.Contains ('='))) {
+			Console.WriteLine ("> " + word);
 			if (word.StartsWith ("wait=") && float.TryParse (word.Substring (5), NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) {
 				for (float t = 0; t < seconds; t += FrameSeconds) {
 					Engine.Step (FrameSeconds);
 				}
-			} else if (word.Contains ('=')) {
-				continue;
 			} else if (words.TryGetValue (word, out var act)) {
 				act ();
 				Engine.Step (FrameSeconds);
@@ -61,7 +61,7 @@ public static class Host {
 			} else {
 				return Usage ();
 			}
-			Show (word);
+			Show ();
 		}
 		return true;
 	}
@@ -73,8 +73,8 @@ public static class Host {
 		return false;
 	}
 
-	static void Show (string word) {
-		Console.WriteLine ("> " + word + " [" + SceneManager.GetActiveScene ().name + "] shown: "
+	static void Show () {
+		Console.WriteLine ("  [" + SceneManager.GetActiveScene ().name + "] shown: "
 			+ string.Join (", ", Engine.objects.Where (o => o.activeInHierarchy).Select (Label)));
 		foreach (var text in Engine.objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent<Text> ()).Where (t => t != null)) {
 			Console.WriteLine ("  " + text.gameObject.name + ": " + text.text);

@@ -1,6 +1,7 @@
 // Runs the start as a player would and hands back what it printed; each test begins on a new device.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -19,8 +20,13 @@ public abstract class Play {
 		return printed.ToString ();
 	}
 
-	// The last screen the start printed.
-	protected static string Last (string printed) {
-		return printed.Substring (printed.LastIndexOf ("\n> ") + 1);
+	// What the start printed for the scene, then for each word: its log and the screen after it.
+	protected static string[] Screens (params string[] args) {
+		return ("\n" + Run (args)).Split ("\n> ").Skip (1).ToArray ();
+	}
+
+	protected static bool Shows (string screen, string name) {
+		var shown = screen.Substring (screen.IndexOf ("shown: ") + 7);
+		return shown.Remove (shown.IndexOf ('\n')).Split (", ").Contains (name);
 	}
 }
