@@ -13,10 +13,7 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class AdFailedToLoadEventArgs : EventArgs
-	{
-		public string Message;
-	}
+	public class AdFailedToLoadEventArgs : EventArgs { }
 
 	public class InterstitialAd
 	{
@@ -31,7 +28,7 @@ namespace GoogleMobileAds.Api
 			Engine.Later (null, 0, () => {
 				loaded = !string.IsNullOrEmpty (adUnitId);
 				if (loaded) OnAdLoaded?.Invoke (this, EventArgs.Empty);
-				else OnAdFailedToLoad?.Invoke (this, new AdFailedToLoadEventArgs { Message = "No ad unit id" });
+				else OnAdFailedToLoad?.Invoke (this, new AdFailedToLoadEventArgs ());
 			});
 		}
 

@@ -8,7 +8,7 @@ using System.Linq;
 namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 	public enum InitializationFailureReason { NoProductsAvailable }
 	public enum PurchaseFailureReason { PaymentDeclined }
 

@@ -315,7 +315,7 @@ namespace UnityEngine
 		public static float timeScale = 1, deltaTime;
 	}
 
-	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android, LinuxPlayer }
 
 	// The device the game runs on: a setting of the host's.
 	public static class Application
