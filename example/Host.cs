@@ -27,7 +27,7 @@ public static class Host {
 		if (args.Length == 0 || !scenes.ContainsKey (args [0])) {
 			return Usage ();
 		}
-		foreach (var setting in args.Skip (1).Where (w => w.Contains ('=') && !w.StartsWith ("wait="))) {
+		foreach (var setting in args.Skip (1).Where (IsSetting)) {
 			string key = setting.Split ('=') [0], value = setting.Substring (key.Length + 1);
 			if (key == "seed" && int.TryParse (value, out int seed)) {
 				UnityEngine.Random.InitState (seed);
@@ -48,7 +48,7 @@ public static class Host {
 		scenes [args [0]] ();
 		Engine.Step (FrameSeconds);
 		Show ();
-		foreach (var word in args.Skip (1).Where (w => w.StartsWith ("wait=") || !w.Contains ('='))) {
+		foreach (var word in args.Skip (1).Where (w => !IsSetting (w))) {
 			Console.WriteLine ("> " + word);
 			if (word.StartsWith ("wait=") && float.TryParse (word.Substring (5), NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) {
 				for (float t = 0; t < seconds; t += FrameSeconds) {
@@ -66,6 +66,11 @@ public static class Host {
 		return true;
 	}
 
+	// A word applied before the scene is built.
+	static bool IsSetting (string word) {
+		return word.Contains ('=') && !word.StartsWith ("wait=");
+	}
+
 	static bool Usage () {
 		Console.WriteLine ("usage: example SCENE [WORD...]; before the scene: seed=N platform=NAME adunit=ID Key=N; then wait=S and\n"
 			+ "  Splash\n  BikeSelection: next prev buy yes no play back escape\n  Level: star right left up water\n"
@@ -74,9 +79,9 @@ public static class Host {
 	}
 
 	static void Show () {
-		Console.WriteLine ("  [" + SceneManager.GetActiveScene ().name + "] shown: "
-			+ string.Join (", ", Engine.objects.Where (o => o.activeInHierarchy).Select (Label)));
-		foreach (var text in Engine.objects.Where (o => o.activeInHierarchy).Select (o => o.GetComponent<Text> ()).Where (t => t != null)) {
+		var shown = Engine.objects.Where (o => o.activeInHierarchy).ToList ();
+		Console.WriteLine ("  [" + SceneManager.GetActiveScene ().name + "] shown: " + string.Join (", ", shown.Select (Label)));
+		foreach (var text in shown.Select (o => o.GetComponent<Text> ()).Where (t => t != null)) {
 			Console.WriteLine ("  " + text.gameObject.name + ": " + text.text);
 		}
 		showMore?.Invoke ();
