@@ -18,7 +18,6 @@ public class AdMobEventHandler : MonoBehaviour
     }
     void OnDisable()
     {
-        _AdmobInterstitialAd = new InterstitialAd(_VGAdsIdScript._AdmobAndroidIntersetialID);
         _AdmobInterstitialAd.OnAdClosed -= _AdmobInterstitialAd_OnAdClosed;
         _AdmobInterstitialAd.OnAdFailedToLoad -= _AdmobInterstitialAd_OnAdFailedToLoad;
         _AdmobInterstitialAd.OnAdLeavingApplication -= _AdmobInterstitialAd_OnAdLeavingApplication;
@@ -30,7 +29,7 @@ public class AdMobEventHandler : MonoBehaviour
     {
         DontDestroyOnLoad(gameObject);
         //Admob
-        _AdmobInterstitialAd = new InterstitialAd(_VGAdsIdScript._AdmobAndroidIntersetialID);
+        _AdmobInterstitialAd.LoadAd(new AdRequest.Builder().Build());
     }
     public void ShowAdmob()
     {

@@ -110,7 +110,7 @@ public class VehicleSelectiion : MonoBehaviour {
 	void Update(){
 
 		if (Application.platform == RuntimePlatform.Android) {
-			if(Input.GetKey(KeyCode.Escape))
+			if(Input.GetKeyDown(KeyCode.Escape))
 			{
 				
 				BackScene();

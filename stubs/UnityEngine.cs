@@ -23,7 +23,7 @@ namespace UnityEngine
 		// A new launch of the game: an empty scene, no pending calls, and the game's statics as a fresh load leaves them.
 		// PlayerPrefs stay, as they do on the device.
 		public static void Reset (Assembly game) {
-			objects.Clear (); behaviours.Clear (); jobs.Clear (); Input.held.Clear ();
+			objects.Clear (); behaviours.Clear (); jobs.Clear (); Input.held.Clear (); Input.heldBefore.Clear ();
 			now = 0; Time.timeScale = 1; AudioListener.volume = 1;
 			Application.platform = RuntimePlatform.LinuxPlayer;
 			RenderSettings.fog = false; RenderSettings.skybox = null;
@@ -43,6 +43,7 @@ namespace UnityEngine
 				if (b.isActiveAndEnabled) b.Send ("Update");
 			foreach (var j in due)
 				if (jobs.Remove (j) && (j.owner == null || !j.owner.gameObject.destroyed)) Guard (j.act);
+			Input.heldBefore.Clear (); Input.heldBefore.UnionWith (Input.held);
 		}
 
 		internal static void Later (Behaviour owner, float delay, Action act, IEnumerator routine = null) {
@@ -329,7 +330,9 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static readonly HashSet<KeyCode> held = new HashSet<KeyCode> ();
-		public static bool GetKey (KeyCode key) { return held.Contains (key); }
+		internal static readonly HashSet<KeyCode> heldBefore = new HashSet<KeyCode> ();
+		// Down only on the first frame that the key is held.
+		public static bool GetKeyDown (KeyCode key) { return held.Contains (key) && !heldBefore.Contains (key); }
 	}
 
 	public static class Debug

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class AdsTests : Play {
@@ -28,5 +29,16 @@ public class AdsTests : Play {
 		var printed = Run ("Ads", "isAdsoff=1", "wait=1", "show");
 		Assert.DoesNotContain ("OnAd", printed);
 		Assert.True (Shows (printed.Substring (printed.LastIndexOf ("\n> ")), "Loading"));
+	}
+
+	[Fact]
+	public void TheEventHandlersAdLoadsThenShowsAndClosesTheLoadingScreen () {
+		Engine.Reset (typeof (AdMobEventHandler).Assembly);
+		var handler = new GameObject ("AdMobEventHandler").AddComponent<AdMobEventHandler> ();
+		var loading = new GameObject ("Loading");
+		Engine.Step (1f / 30);
+		Engine.Step (1f / 30);
+		handler.ShowAdmob ();
+		Assert.False (loading.activeSelf);
 	}
 }
